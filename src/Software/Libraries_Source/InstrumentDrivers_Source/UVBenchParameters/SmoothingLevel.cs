@@ -1,0 +1,15 @@
+namespace UVBenchParameters
+{
+    public enum SmoothingLevel
+    {
+        None = 0,
+
+        Low = 1,
+
+        Medium = 2,
+
+        High = 3,
+
+        VeryHigh = 4
+    }
+}
