@@ -44,8 +44,8 @@ namespace UVBenchParameters
         private bool m_AutoFilterMode = true;
 
         // these parameters are in the base class because they are relevant across ALL spectrophotometers
-        protected Range m_StartWavelength = new Range(typeof(double), 10.0d, 2000.0d, true, (double)220.0d);
-        protected Range m_StopWavelength = new Range(typeof(double), 10.0d, 2000.0d, true, (double)750.0d);
+        protected Range m_StartWavelength = new Range(typeof(double), 10.0d, 2000.0d, true, 220.0d);
+        protected Range m_StopWavelength = new Range(typeof(double), 10.0d, 2000.0d, true, 750.0d);
         #endregion
         #region LocalizedReporting
         internal String[,] m_reportableAliases = {
@@ -278,9 +278,8 @@ namespace UVBenchParameters
                 {
                     m_StartWavelength.Set(value);
                 }
-                catch (System.ArgumentOutOfRangeException ex)
+                catch (System.ArgumentOutOfRangeException)
                 {
-                    string s = "UVBenchBase.StartWavelength:" + ex.Message;
                     if (value > (double)m_StartWavelength.max)
                     {
                         m_StartWavelength.Set(m_StartWavelength.max);
@@ -310,9 +309,8 @@ namespace UVBenchParameters
                 {
                     m_StopWavelength.Set(value);
                 }
-                catch (System.ArgumentOutOfRangeException ex)
+                catch (System.ArgumentOutOfRangeException)
                 {
-                    string s = "UVBenchBase.StopWavelength:" + ex.Message;
                     if (value > (double)m_StopWavelength.max)
                     {
                         m_StopWavelength.Set(m_StopWavelength.max);
@@ -591,8 +589,7 @@ namespace UVBenchParameters
         /// </returns>
         public object Clone()
         {
-            UVBenchBase NewObj = new UVBenchBase(this);
-            return NewObj;
+            return new UVBenchBase(this);
         }
 
         /// <summary>
@@ -608,8 +605,7 @@ namespace UVBenchParameters
         /// a vanilla blank slate.</remarks>
         public override object CreateNewObject()
         {
-            UVBenchBase NewObj = new UVBenchBase();
-            return NewObj;
+            return new UVBenchBase();
         }
         #endregion // ICreateAble
     }

@@ -68,8 +68,7 @@ namespace UVBenchParameters
         /// </remarks>
         public override object CreateNewObject()
         {
-            UVBenchStatus NewObj = new UVBenchStatus();
-            return NewObj;
+            return new UVBenchStatus();
         }
         #endregion // ICreateAble
     }
